@@ -9,7 +9,7 @@ namespace Selvovan.Standoff.Core
 	{
 		// Methods
 
-		public static byte[] ToArray(this BinaryStream binaryStream) { return null; }
+		public static byte[] ToArray(this BinaryStream binaryStream) { return binaryStream.Buffer[..binaryStream.Length]; }
 
 	}
 	public static class DecimalExtensions

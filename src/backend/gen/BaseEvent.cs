@@ -1,0 +1,6 @@
+namespace Selvovan.Standoff.Core
+{
+	public abstract class BaseEvent
+	{
+	}
+}
