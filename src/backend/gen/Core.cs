@@ -66,17 +66,37 @@ namespace Selvovan.Standoff.Core
 
 			// Methods
 
-			public void Invoke(object value) { }
+			public HandlerInfo(Action<Exception> onCatchException) { _onCatchException = onCatchException; actions = new List<Action<T>>(); removed = new List<Action<T>>(); }
 
-			public void Add(Action<T> action) { }
+			public void Invoke(object value) { Invoke((T)value); }
 
-			public void Remove(Action<T> action) { }
+			public void Add(Action<T> action) { actions.Add(action); }
 
-			public bool HasActions() { return default; }
+			public void Remove(Action<T> action) { if (!invokeProcess) actions.Remove(action); else if (HasAction(action)) removed.Add(action); }
 
-			public bool HasAction(Action<T> action) { return default; }
+			public bool HasActions() { return actions.Count > removed.Count; }
 
-			private void Invoke(T value) { }
+			public bool HasAction(Action<T> action) { return actions.Contains(action) && !removed.Contains(action); }
+
+			private void Invoke(T value)
+			{
+				invokeProcess = true;
+				try
+				{
+					for (int i = 0, count = actions.Count; i < count; i++)
+					{
+						if (removed.Contains(actions[i])) continue;
+						try { actions[i](value); }
+						catch (Exception exception) when (_onCatchException != null) { _onCatchException(exception); }
+					}
+				}
+				finally
+				{
+					invokeProcess = false;
+					foreach (var action in removed) actions.Remove(action);
+					removed.Clear();
+				}
+			}
 		}
 
 		private interface IHandlerInfo
@@ -93,11 +113,25 @@ namespace Selvovan.Standoff.Core
 
 		// Methods
 
-		public void Subscribe<T>(Action<T> handler) { }
+		public MessageBus(Action<Exception> onCatchUnhandledException = null, bool throwIfReSubscription = false) { _onCatchUnhandledException = onCatchUnhandledException; _throwIfReSubscription = throwIfReSubscription; handlers = new Dictionary<Type, IHandlerInfo>(); }
 
-		public void Unsubscribe<T>(Action<T> handler) { }
+		public void Subscribe<T>(Action<T> handler)
+		{
+			if (!handlers.TryGetValue(typeof(T), out var info)) handlers[typeof(T)] = info = new HandlerInfo<T>(_onCatchUnhandledException);
+			var handlerInfo = (HandlerInfo<T>)info;
+			if (_throwIfReSubscription && handlerInfo.HasAction(handler)) throw new InvalidOperationException();
+			handlerInfo.Add(handler);
+		}
 
-		public void Publish<T>(T message) { }
+		public void Unsubscribe<T>(Action<T> handler)
+		{
+			if (!handlers.TryGetValue(typeof(T), out var info)) return;
+			var handlerInfo = (HandlerInfo<T>)info;
+			handlerInfo.Remove(handler);
+			if (!handlerInfo.HasActions()) handlers.Remove(typeof(T));
+		}
+
+		public void Publish<T>(T message) { if (handlers.TryGetValue(typeof(T), out var info)) info.Invoke(message); }
 	}
 	public class MonoMessageBus : MonoBehaviour, IMessageBus
 	{
