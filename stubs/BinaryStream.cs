@@ -1,13 +1,11 @@
-// Stand-in for the maker's NetCode BinaryStream, not in this repository: a growable byte buffer read back in order.
+// Stand-in for NetCode's BinaryStream.
 namespace Selvovan.NetCode.Serialization.Serializers
 {
 	public class BinaryStream
 	{
 		public byte[] Buffer = new byte[8];
 		public int Length, Position;
-
 		public void WriteByte(byte value) { if (Length == Buffer.Length) System.Array.Resize(ref Buffer, Length * 2); Buffer[Length++] = value; }
-
 		public byte ReadByte() { return Buffer[Position++]; }
 	}
 }

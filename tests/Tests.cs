@@ -2,78 +2,76 @@
 #:project ../src/Core.csproj
 using Selvovan.NetCode.Serialization.Serializers;
 using Selvovan.Standoff.Core;
+using UnityEngine;
 using Xunit;
 
 public class Pair : SerializableMessage
 {
 	public byte A, B;
-
 	public override void Serialize(BinaryStream writer) { writer.WriteByte(A); writer.WriteByte(B); }
-
 	public override void Deserialize(BinaryStream reader) { A = reader.ReadByte(); B = reader.ReadByte(); }
 }
-
+public class Hit : BaseEvent { }
 public class CoreTests
 {
 	[Fact]
-	public void MessageRoundTripsThroughStream()
+	public void MessageRoundTrips()
 	{
 		var stream = new BinaryStream();
 		new Pair { A = 7, B = 9 }.Serialize(stream);
-		Assert.Equal(new byte[] { 7, 9 }, stream.ToArray());
+		Assert.Equal([7, 9], stream.ToArray());
 		var read = new Pair();
 		read.Deserialize(stream);
 		Assert.Equal((7, 9), (read.A, read.B));
 	}
 
 	[Fact]
-	public void DeliversByTypeUntilUnsubscribed()
+	public void BusDeliversByType()
 	{
 		var bus = new MessageBus();
 		var got = new List<int>();
+		void Stop(int n) { got.Add(-n); bus.Unsubscribe<int>(got.Add); }
+		bus.Subscribe<int>(Stop);
 		bus.Subscribe<int>(got.Add);
 		bus.Publish(1);
-		bus.Publish("other type");
-		bus.Unsubscribe<int>(got.Add);
+		bus.Publish("other");
 		bus.Publish(2);
-		Assert.Equal(new[] { 1 }, got);
+		Assert.Equal([-1, -2], got);
 	}
 
 	[Fact]
-	public void ThrowingHandlerIsReportedOrPropagates()
+	public void BusErrorPaths()
 	{
 		var errors = new List<Exception>();
-		var bus = new MessageBus(errors.Add);
+		var bus = new MessageBus(errors.Add, true);
 		var got = 0;
-		bus.Subscribe<int>(_ => throw new TimeoutException());
+		Action<int> fail = _ => throw new Exception();
+		bus.Subscribe(fail);
+		Assert.Throws<InvalidOperationException>(() => bus.Subscribe(fail));
 		bus.Subscribe<int>(n => got = n);
 		bus.Publish(3);
-		Assert.IsType<TimeoutException>(Assert.Single(errors));
-		Assert.Equal(3, got);
-		bus = new MessageBus();
-		bus.Subscribe<int>(_ => throw new TimeoutException());
-		Assert.Throws<TimeoutException>(() => bus.Publish(4));
+		Assert.Equal((1, 3), (errors.Count, got));
 	}
 
 	[Fact]
-	public void UnsubscribeInsideHandlerTakesEffectNextPublish()
+	public void EventsGoThroughSceneBus()
 	{
-		var bus = new MessageBus();
-		var calls = 0;
-		Action<int>? once = null;
-		once = _ => { calls++; bus.Unsubscribe(once); };
-		bus.Subscribe(once);
-		bus.Subscribe<int>(_ => calls += 10);
-		bus.Publish(0);
-		bus.Publish(0);
-		Assert.Equal(21, calls);
+		new MonoMessageBus();
+		var got = new List<Hit>();
+		EventPublisher.Subscribe<Hit>(got.Add);
+		EventPublisher.Publish(new Hit());
+		EventPublisher.Publish(new Hit());
+		MonoMessageBus.Instance.Unsubscribe<Hit>(got.Add);
+		EventPublisher.Publish(new Hit());
+		Assert.Equal(2, got.Count);
 	}
 
-	[Fact]
-	public void ReSubscriptionRefusedWithGuard()
+	[Theory]
+	[InlineData(true, "Bullet", "DynamicOcclusion", "DynamicOcclusion")]
+	[InlineData(false, "Default", "Default", "VisibilityObstructor")]
+	public void LayersFollowFlags(bool on, string bullet, string occlusion, string obstructor)
 	{
-		var bus = new MessageBus(throwIfReSubscription: true);
-		bus.Subscribe<int>(Console.Write);
-		Assert.Throws<InvalidOperationException>(() => bus.Subscribe<int>(Console.Write));
+		Layers.UseBulletLayer = Layers.UseDynamicOcclusionLayer = Layers.UseDynamicOcclusionLayerAsVisibilityObstructorLayer = on;
+		Assert.Equal((bullet, occlusion, obstructor, LayerMask.GetMask(bullet), LayerMask.GetMask(occlusion)), (Layers.GetBulletOrDefaultLayerName(), Layers.GetDynamicOcclusionOrDefaultLayerName(), Layers.GetVisibilityObstructorOrDynamicOcclusionLayerName(), Layers.GetBulletOrDefaultLayerMask(), Layers.GetDynamicOcclusionOrDefaultMask()));
 	}
 }

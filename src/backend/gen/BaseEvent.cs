@@ -1,6 +1,4 @@
 namespace Selvovan.Standoff.Core
 {
-	public abstract class BaseEvent
-	{
-	}
+	public abstract class BaseEvent { }
 }

@@ -28,9 +28,9 @@ namespace Selvovan.Standoff.Core
 	{
 		// Methods
 
-		public static void Publish<T>(T @event) where T : BaseEvent { }
+		public static void Publish<T>(T @event) where T : BaseEvent { MonoMessageBus.Instance.Publish(@event); }
 
-		public static void Subscribe<T>(Action<T> handler) where T : BaseEvent { }
+		public static void Subscribe<T>(Action<T> handler) where T : BaseEvent { MonoMessageBus.Instance.Subscribe(handler); }
 	}
 	public class Layers
 	{
@@ -41,15 +41,15 @@ namespace Selvovan.Standoff.Core
 
 		// Methods
 
-		public static int GetBulletOrDefaultLayerMask() { return 0; }
+		public static int GetBulletOrDefaultLayerMask() { return LayerMask.GetMask(GetBulletOrDefaultLayerName()); }
 
-		public static int GetDynamicOcclusionOrDefaultMask() { return 0; }
+		public static int GetDynamicOcclusionOrDefaultMask() { return LayerMask.GetMask(GetDynamicOcclusionOrDefaultLayerName()); }
 
-		public static string GetBulletOrDefaultLayerName() { return default; }
+		public static string GetBulletOrDefaultLayerName() { return UseBulletLayer ? "Bullet" : "Default"; }
 
-		public static string GetDynamicOcclusionOrDefaultLayerName() { return default; }
+		public static string GetDynamicOcclusionOrDefaultLayerName() { return UseDynamicOcclusionLayer ? "DynamicOcclusion" : "Default"; }
 
-		public static string GetVisibilityObstructorOrDynamicOcclusionLayerName() { return default; }
+		public static string GetVisibilityObstructorOrDynamicOcclusionLayerName() { return UseDynamicOcclusionLayerAsVisibilityObstructorLayer ? "DynamicOcclusion" : "VisibilityObstructor"; }
 
 		static Layers() { }
 	}
@@ -66,7 +66,7 @@ namespace Selvovan.Standoff.Core
 
 			// Methods
 
-			public HandlerInfo(Action<Exception> onCatchException) { _onCatchException = onCatchException; actions = new List<Action<T>>(); removed = new List<Action<T>>(); }
+			public HandlerInfo(Action<Exception> onCatchException) { _onCatchException = onCatchException; actions = new(); removed = new(); }
 
 			public void Invoke(object value) { Invoke((T)value); }
 
@@ -81,21 +81,13 @@ namespace Selvovan.Standoff.Core
 			private void Invoke(T value)
 			{
 				invokeProcess = true;
-				try
-				{
-					for (int i = 0, count = actions.Count; i < count; i++)
-					{
-						if (removed.Contains(actions[i])) continue;
-						try { actions[i](value); }
+				foreach (var action in actions.ToArray())
+					if (!removed.Contains(action))
+						try { action(value); }
 						catch (Exception exception) when (_onCatchException != null) { _onCatchException(exception); }
-					}
-				}
-				finally
-				{
-					invokeProcess = false;
-					foreach (var action in removed) actions.Remove(action);
-					removed.Clear();
-				}
+				invokeProcess = false;
+				foreach (var action in removed) actions.Remove(action);
+				removed.Clear();
 			}
 		}
 
@@ -113,23 +105,16 @@ namespace Selvovan.Standoff.Core
 
 		// Methods
 
-		public MessageBus(Action<Exception> onCatchUnhandledException = null, bool throwIfReSubscription = false) { _onCatchUnhandledException = onCatchUnhandledException; _throwIfReSubscription = throwIfReSubscription; handlers = new Dictionary<Type, IHandlerInfo>(); }
+		public MessageBus(Action<Exception> onCatchUnhandledException = null, bool throwIfReSubscription = false) { _onCatchUnhandledException = onCatchUnhandledException; _throwIfReSubscription = throwIfReSubscription; handlers = new(); }
 
 		public void Subscribe<T>(Action<T> handler)
 		{
-			if (!handlers.TryGetValue(typeof(T), out var info)) handlers[typeof(T)] = info = new HandlerInfo<T>(_onCatchUnhandledException);
-			var handlerInfo = (HandlerInfo<T>)info;
+			if (handlers.GetValueOrDefault(typeof(T)) is not HandlerInfo<T> handlerInfo) handlers[typeof(T)] = handlerInfo = new(_onCatchUnhandledException);
 			if (_throwIfReSubscription && handlerInfo.HasAction(handler)) throw new InvalidOperationException();
 			handlerInfo.Add(handler);
 		}
 
-		public void Unsubscribe<T>(Action<T> handler)
-		{
-			if (!handlers.TryGetValue(typeof(T), out var info)) return;
-			var handlerInfo = (HandlerInfo<T>)info;
-			handlerInfo.Remove(handler);
-			if (!handlerInfo.HasActions()) handlers.Remove(typeof(T));
-		}
+		public void Unsubscribe<T>(Action<T> handler) { if (handlers.GetValueOrDefault(typeof(T)) is HandlerInfo<T> handlerInfo) { handlerInfo.Remove(handler); if (!handlerInfo.HasActions()) handlers.Remove(typeof(T)); } }
 
 		public void Publish<T>(T message) { if (handlers.TryGetValue(typeof(T), out var info)) info.Invoke(message); }
 	}
@@ -140,17 +125,19 @@ namespace Selvovan.Standoff.Core
 		private readonly IMessageBus _messageBus;
 
 		// Properties
-		public static MonoMessageBus Instance { get { return null; } }
+		public static MonoMessageBus Instance { get { return _instance; } }
 
 		// Methods
 
-		private void Awake() { }
+		public MonoMessageBus() { _messageBus = new MessageBus(); }
 
-		public void Publish<T>(T message) { }
+		private void Awake() { _instance = this; }
 
-		public void Subscribe<T>(Action<T> handler) { }
+		public void Publish<T>(T message) { _messageBus.Publish(message); }
 
-		public void Unsubscribe<T>(Action<T> handler) { }
+		public void Subscribe<T>(Action<T> handler) { _messageBus.Subscribe(handler); }
+
+		public void Unsubscribe<T>(Action<T> handler) { _messageBus.Unsubscribe(handler); }
 	}
 	public interface IMessageBus
 	{
