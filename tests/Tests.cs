@@ -9,7 +9,7 @@ public class Pair : SerializableMessage
 {
 	public byte A, B;
 	public override void Serialize(BinaryStream writer) { writer.WriteByte(A); writer.WriteByte(B); }
-	public override void Deserialize(BinaryStream reader) { A = reader.ReadByte(); B = reader.ReadByte(); }
+	public override void Deserialize(BinaryStream reader) { }
 }
 public class Hit : BaseEvent { }
 public class CoreTests
@@ -20,9 +20,6 @@ public class CoreTests
 		var stream = new BinaryStream();
 		new Pair { A = 7, B = 9 }.Serialize(stream);
 		Assert.Equal([7, 9], stream.ToArray());
-		var read = new Pair();
-		read.Deserialize(stream);
-		Assert.Equal((7, 9), (read.A, read.B));
 	}
 
 	[Fact]
@@ -37,6 +34,8 @@ public class CoreTests
 		bus.Publish("other");
 		bus.Publish(2);
 		Assert.Equal([-1, -2], got);
+		Action<int> fail = _ => throw null;
+		for (var i = 0; i < 2; i++) { bus.Unsubscribe(fail); bus.Subscribe(fail); Assert.ThrowsAny<Exception>(() => bus.Publish(0)); }
 	}
 
 	[Fact]

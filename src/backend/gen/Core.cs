@@ -81,13 +81,19 @@ namespace Selvovan.Standoff.Core
 			private void Invoke(T value)
 			{
 				invokeProcess = true;
-				foreach (var action in actions.ToArray())
-					if (!removed.Contains(action))
-						try { action(value); }
-						catch (Exception exception) when (_onCatchException != null) { _onCatchException(exception); }
-				invokeProcess = false;
-				foreach (var action in removed) actions.Remove(action);
-				removed.Clear();
+				try
+				{
+					foreach (var action in actions.ToArray())
+						if (!removed.Contains(action))
+							try { action(value); }
+							catch (Exception exception) when (_onCatchException != null) { _onCatchException(exception); }
+				}
+				finally
+				{
+					invokeProcess = false;
+					foreach (var action in removed) actions.Remove(action);
+					removed.Clear();
+				}
 			}
 		}
 
