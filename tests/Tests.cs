@@ -34,8 +34,8 @@ public class CoreTests
 		bus.Publish("other");
 		bus.Publish(2);
 		Assert.Equal([-1, -2], got);
-		Action<int> fail = _ => throw null;
-		for (var i = 0; i < 2; i++) { bus.Unsubscribe(fail); bus.Subscribe(fail); Assert.ThrowsAny<Exception>(() => bus.Publish(0)); }
+		Action<int> fail = _ => throw new Exception();
+		for (var i = 0; i < 2; i++) { bus.Unsubscribe(fail); bus.Subscribe(fail); Assert.Throws<Exception>(() => bus.Publish(0)); }
 	}
 
 	[Fact]
